@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 namespace DSULogger
 {
     partial class MainForm

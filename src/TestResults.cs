@@ -13,7 +13,7 @@ namespace DSULogger
     /// </summary>
     public class TestResults
     {
-        public enum DisplayMode { Displacement, Time }
+        public enum DisplayMode { Displacement, Time, LoadVsDisplacement = Displacement, LoadOverTime = Time }
 
         public ZedGraphControl Graph;
         public GraphPane _chart;
