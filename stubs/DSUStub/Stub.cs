@@ -302,11 +302,14 @@ namespace DSUStub
         // Directories named MM-dd-yy, oldest first; a directory's place here is its index.
         List<string> Directories()
         {
-            DateTime date;
-            return Directory.GetDirectories(_dataFolder)
-                .Where(d => DateTime.TryParseExact(Path.GetFileName(d), "MM-dd-yy", Inv, DateTimeStyles.None, out date))
-                .OrderBy(d => DateTime.ParseExact(Path.GetFileName(d), "MM-dd-yy", Inv))
-                .ToList();
+            SortedList<DateTime, string> dated = new SortedList<DateTime, string>();
+            foreach (string dir in Directory.GetDirectories(_dataFolder))
+            {
+                DateTime date;
+                if (DateTime.TryParseExact(Path.GetFileName(dir), "MM-dd-yy", Inv, DateTimeStyles.None, out date))
+                    dated.Add(date, dir);
+            }
+            return dated.Values.ToList();
         }
 
         IEnumerable<string> Files(int dirIndex)
