@@ -165,10 +165,8 @@ namespace DSULogger.Tests
                 {
                     byte[] text = Encoding.ASCII.GetBytes(prompt);
                     stream.Write(text, 0, text.Length);
-                    if (prompt != "ready\r\n")
-                        while (stream.ReadByte() != '\r') { }
+                    while (stream.ReadByte() != '\r') { }      // the name, the password, then the command
                 }
-                while (stream.ReadByte() != '\r') { }
                 byte[] reply = { (byte)'8', (byte)'\r', 0xAA, 0x55, 0x00, 0x10, 0x00, 0x20, 0x12, 0x34 };
                 stream.Write(reply, 0, reply.Length);
                 stream.ReadByte();
