@@ -40,6 +40,7 @@ namespace DSUStub
             public List<short[]> Samples = new List<short[]>();     // { displacement, load } counts
             public int FrameType { get { return Info & 0x03; } }
             public int TestType { get { return (Info >> 2) & 0x07; } }
+            public bool IsMarshall { get { return TestType == 1; } }
         }
 
         public Stub(string dataFolder, IPAddress address, ushort info1, int max1, ushort info2, int max2)
@@ -236,7 +237,7 @@ namespace DSUStub
                     // of the samples and falls, a CBR load rises with penetration towards 20 kN.
                     double displacement = n * 0.05;
                     double x = n / (0.6 * f.MaxSamples);
-                    double load = (f.TestType == 1) ? 15.0 * x * Math.Exp(1.0 - x) : 20.0 * (1.0 - Math.Exp(-displacement / 3.0));
+                    double load = f.IsMarshall ? 15.0 * x * Math.Exp(1.0 - x) : 20.0 * (1.0 - Math.Exp(-displacement / 3.0));
                     f.Samples.Add(new[] { (short)Math.Round(displacement / _scaling[i * 2 + 1]), (short)Math.Round(load / _scaling[i * 2]) });
                     if (f.Samples.Count >= f.MaxSamples)
                     {
@@ -252,7 +253,6 @@ namespace DSUStub
             Frame f = _frames[frame];
             f.Running = false;
             f.StopReason = reason;
-            bool marshall = (f.TestType == 1);
             DateTime now = DateTime.Now;
             string dir = Path.Combine(_dataFolder, now.ToString("MM-dd-yy", Inv));
             Directory.CreateDirectory(dir);
@@ -269,7 +269,7 @@ namespace DSUStub
             {
                 double displacement = f.Samples[n][0] * _scaling[frame * 2 + 1];
                 double load = f.Samples[n][1] * _scaling[frame * 2];
-                double control = marshall ? n * 0.1 : displacement;
+                double control = f.IsMarshall ? n * 0.1 : displacement;
                 lines.Add(string.Format(Inv, "{0:0.000},{1:0.000},{2:0.000}", control, displacement, load));
             }
             File.WriteAllLines(Path.Combine(dir, string.Format("F{0}{1:HHmmss}.CSV", frame + 1, now)), lines);
