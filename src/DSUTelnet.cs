@@ -133,17 +133,14 @@ namespace DSULogger
                             break;
                         }
                     }
-                    else
+                    Int32 ticks = Environment.TickCount;
+                    while ((Environment.TickCount - ticks) < _timeOutMs)
                     {
-                        Int32 ticks = Environment.TickCount;
-                        while ((Environment.TickCount - ticks) < _timeOutMs)
+                        if (_tcpSocket.Available == 0)
                         {
-                            if (_tcpSocket.Available == 0)
-                            {
-                                Thread.Sleep(10);
-                            }
-                            else break;
+                            Thread.Sleep(10);
                         }
+                        else break;
                     }
                 } while (_tcpSocket.Available > 0);
             }

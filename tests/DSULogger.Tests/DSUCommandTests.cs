@@ -145,31 +145,43 @@ namespace DSULogger.Tests
             var listener = new TcpListener(IPAddress.Loopback, 23);
             listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
-            var sender = new Thread(() => SendBlockWithBadCrc(listener)) { IsBackground = true };
+            byte[] good = { (byte)'8', (byte)'\r', 0xAA, 0x55, 0x00, 0x10, 0x00, 0x20, 0, 0 };
+            ushort crc = CRC.CalcCRC16(ref good, 2, 6);
+            good[8] = (byte)(crc >> 8);
+            good[9] = (byte)crc;
+            byte[] badCrc = { (byte)'8', (byte)'\r', 0xAA, 0x55, 0x00, 0x10, 0x00, 0x20, 0x12, 0x34 };
+            var sender = new Thread(() => Answer(listener, good, badCrc)) { IsBackground = true };
             sender.Start();
             var dsu = new DSUCommand();
             Assert.True(dsu.Connect(true, Login));
+            Assert.Equal(2, dsu.ReadData(CbrFrame, 0, ref points));
+            Assert.Equal(new short[] { 0x10, 0x20 }, new[] { points[0], points[1] });
             Assert.Equal(0, dsu.ReadData(CbrFrame, 0, ref points));
             dsu.Disconnect();
             sender.Join(2000);
             listener.Stop();
         }
 
-        // Logs in, then answers one command with a one-sample block whose CRC is wrong.
-        private static void SendBlockWithBadCrc(TcpListener listener)
+        // Logs in, then answers each command with the next reply, split over two segments 100 ms
+        // apart.
+        private static void Answer(TcpListener listener, params byte[][] replies)
         {
             using (TcpClient client = listener.AcceptTcpClient())
             {
+                client.NoDelay = true;
                 NetworkStream stream = client.GetStream();
+                var prompts = new List<byte[]>();
                 foreach (string prompt in new[] { "Username:\r\n", "Password:\r\n", "ready\r\n" })
+                    prompts.Add(Encoding.ASCII.GetBytes(prompt));
+                prompts.AddRange(replies);
+                foreach (byte[] text in prompts)
                 {
-                    byte[] text = Encoding.ASCII.GetBytes(prompt);
-                    stream.Write(text, 0, text.Length);
-                    while (stream.ReadByte() != '\r') { }      // the name, the password, then the command
+                    stream.Write(text, 0, text.Length / 2);
+                    Thread.Sleep(100);
+                    stream.Write(text, text.Length / 2, text.Length - text.Length / 2);
+                    int next;
+                    while ((next = stream.ReadByte()) != '\r' && next != -1) { }   // name, password, command, or the close
                 }
-                byte[] reply = { (byte)'8', (byte)'\r', 0xAA, 0x55, 0x00, 0x10, 0x00, 0x20, 0x12, 0x34 };
-                stream.Write(reply, 0, reply.Length);
-                stream.ReadByte();
             }
         }
 
