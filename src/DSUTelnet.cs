@@ -85,7 +85,7 @@ namespace DSULogger
 
         public void Disconnect()
         {
-            if (IsConnected())
+            if (_tcpSocket != null)
             {
                 _tcpSocket.Close();
                 _tcpSocket = null;
