@@ -27,8 +27,7 @@ namespace DSULogger
         private LineItem _displacementLine;
         private LineItem _loadLine;        
         /// <summary>
-        /// The buffer has a fixed size of 252; AddSample throws once it holds more samples than
-        /// that.
+        /// Starts with room for 252 samples; AddSample doubles it when full.
         /// </summary>
         private Sample[] _samples;
         private int _sampleCount;
@@ -128,6 +127,8 @@ namespace DSULogger
             }
 
             // The sample is stored so it can be replotted when SetDisplayMode changes the view.
+            if (_sampleCount == _samples.Length)
+                Array.Resize(ref _samples, _samples.Length * 2);
             _samples[_sampleCount++] = point;
         }
 

@@ -46,11 +46,13 @@ namespace DSULogger.Tests
             results.SetTestDetails("Frame 1", Units.Setting.SI, true, false);
             results.AddSample(new TestResults.Sample(2.0f, 0.5f));
             results.AddSample(new TestResults.Sample(4.5f, 1.0f));
+            for (int i = 2; i < 300; i++)
+                results.AddSample(new TestResults.Sample(5.0f, 1.5f));
 
             results.SetDisplayMode(TestResults.DisplayMode.LoadOverTime);
 
             CurveItem load = results._chart.CurveList[0], displacement = results._chart.CurveList[1];
-            Assert.Equal(2, load.Points.Count);
+            Assert.Equal(300, load.Points.Count);
             Assert.Equal(0.1, load.Points[1].X, 3);
             Assert.Equal(4.5, load.Points[1].Y, 3);
             Assert.Equal(1.0, displacement.Points[1].Y, 3);
