@@ -192,6 +192,7 @@ namespace DSULogger
             {
                 txtHostname.Enabled = true;
                 cbSerialPort.Enabled = false;
+                btnConnect.Enabled = true;
             }
             else
             {
