@@ -62,9 +62,9 @@ namespace DSULogger
         // Constructor
         public MainForm()
         {
-            // The form needs the ZedGraph controls, so without the library it shows a message and
-            // throws instead of building.
-            if (System.IO.File.Exists("ZedGraph.dll"))
+            // The form needs the ZedGraph controls, so without the library beside the program it
+            // shows a message and throws instead of building.
+            if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZedGraph.dll")))
             {
                 // Initialise screen
                 InitializeComponent();

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DSULogger.Tests
+{
+    public class MainFormTests
+    {
+        [Fact]
+        public void FormOpensWhenStartedFromAnotherFolder()
+        {
+            Exception error = null;
+            // On a thread of its own, since a missing library shows a message box that waits.
+            var open = new Thread(() =>
+            {
+                try
+                {
+                    using (var form = new MainForm())
+                    {
+                        form.Show();
+                        Application.DoEvents();
+                    }
+                }
+                catch (Exception e) { error = e; }
+            }) { IsBackground = true };
+            string folder = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            try
+            {
+                open.Start();
+                Assert.True(open.Join(30000), "the form did not open");
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(folder);
+            }
+            Assert.Null(error);
+        }
+    }
+}
