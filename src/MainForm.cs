@@ -337,6 +337,8 @@ namespace DSULogger
                 if (!_cmdIfc.IsConnected())
                 {
                     Disconnect(false);
+                    btnConnect.Text = "Connect";
+                    commsSettings.Enabled = true;
                 }
             }
         }
