@@ -594,7 +594,7 @@ namespace DSULogger
         private void ExpandDirectoryNode(TreeNode node)
         {
             // Only try to read files of they have not been fetched
-            if (_fetchOnNodeExpand && (node.Text != "Tests") && ((node.Nodes[0].Text == "") || (node.Nodes[0].Text == "FILE ERROR")))
+            if (_fetchOnNodeExpand && IsConnected() && (node.Text != "Tests") && ((node.Nodes[0].Text == "") || (node.Nodes[0].Text == "FILE ERROR")))
             {
                 List<String> fileList;
                 // node.Index is the directory's position under "Tests", which is used as the
@@ -668,7 +668,10 @@ namespace DSULogger
 
         private void btnRefreshDirs_Click(object sender, EventArgs e)
         {
-            PopulateDirs();
+            if (IsConnected())
+            {
+                PopulateDirs();
+            }
         }
 
         private void treeViewTests_BeforeExpand(object sender, TreeViewCancelEventArgs e)
@@ -679,7 +682,7 @@ namespace DSULogger
         private void treeViewTests_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             string filename = e.Node.Text;
-            if (filename != "Tests" && filename != "" && filename != "FILE ERROR")
+            if (IsConnected() && filename != "Tests" && filename != "" && filename != "FILE ERROR")
             {
                 // Node try to download a test file, insert directory name into filename
                 filename = filename.Insert(0, "\\" + e.Node.Parent.Text + "\\");
@@ -771,7 +774,10 @@ namespace DSULogger
 
         private void btnClearNVData_Click(object sender, EventArgs e)
         {
-            ClearNVData();
+            if (IsConnected())
+            {
+                ClearNVData();
+            }
         }
     }
 }

@@ -9,7 +9,7 @@ namespace DSULogger.Tests
     public class MainFormTests
     {
         [Fact]
-        public void FormOpensWhenStartedFromAnotherFolder()
+        public void FormOpensFromAnotherFolderAndSurvivesRefreshBeforeConnecting()
         {
             Exception error = null;
             // On a thread of its own, since a missing library shows a message box that waits.
@@ -21,6 +21,9 @@ namespace DSULogger.Tests
                     {
                         form.Show();
                         Application.DoEvents();
+                        var refresh = (Button)form.Controls.Find("btnRefreshDirs", true)[0];
+                        ((TabControl)refresh.Parent.Parent).SelectedTab = (TabPage)refresh.Parent;
+                        refresh.PerformClick();          // not connected yet
                     }
                 }
                 catch (Exception e) { error = e; }
