@@ -236,7 +236,7 @@ namespace DSULogger
                     InitialiseFrameGraphs(_testInfo);
                     PopulateDirs();
                     ReadFrameStatus(true);
-                    updateTimer.Enabled = true;
+                    updateTimer.Enabled = IsConnected();
                 }
                 else
                 {
@@ -467,7 +467,8 @@ namespace DSULogger
             string message;
             string description = "";
             // The timer is paused so a tick cannot poll the unit in the middle of the start/stop
-            // exchange. It is re-enabled only after the status has been re-read.
+            // exchange. It is re-enabled only after the status has been re-read, and only if that
+            // read did not find the link closed.
             updateTimer.Enabled = false;
             if (_frameStatus[frame].isRunning)
             {
@@ -492,7 +493,7 @@ namespace DSULogger
             // re-read, so the button and label show the new state.
             Thread.Sleep(50);
             ReadFrameStatus(false);
-            updateTimer.Enabled = true;
+            updateTimer.Enabled = IsConnected();
         }
 
         private void PopulateDirs()
