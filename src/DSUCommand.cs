@@ -250,7 +250,7 @@ namespace DSULogger
                 {
                     for (Int32 i = 0; i < 4; i++)
                     {
-                        scaling[i] = Convert.ToSingle(tokens[i]);
+                        scaling[i] = Convert.ToSingle(tokens[i], CultureInfo.InvariantCulture);
                     }
                 }
                 catch (Exception)

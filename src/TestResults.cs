@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using ZedGraph;
 
@@ -309,8 +310,8 @@ namespace DSULogger
 
             // Rows with fewer than three tokens or non-numeric values are skipped but still
             // listed.
-            if (tokens.Length >= 3 && float.TryParse(tokens[1], out displacement) &&
-                                      float.TryParse(tokens[2], out load) )
+            if (tokens.Length >= 3 && float.TryParse(tokens[1], NumberStyles.Float, CultureInfo.InvariantCulture, out displacement) &&
+                                      float.TryParse(tokens[2], NumberStyles.Float, CultureInfo.InvariantCulture, out load) )
             {
                 sample.Displacement = displacement;
                 sample.Load = load;

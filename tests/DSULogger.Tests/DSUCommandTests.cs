@@ -1,6 +1,7 @@
 extern alias stub;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -64,7 +65,11 @@ namespace DSULogger.Tests
             Assert.True(_dsu.ReadUnits(ref units));
             Assert.Equal(Units.Setting.SI, units);
             float[] scaling;
-            Assert.True(_dsu.ReadScaling(out scaling));
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");     // a decimal-comma PC
+            bool scalingRead = _dsu.ReadScaling(out scaling);
+            Thread.CurrentThread.CurrentCulture = before;
+            Assert.True(scalingRead);
             Assert.Equal(new[] { 0.001f, 0.0005f, 0.002f, 0.001f }, scaling);
             DSU.TestInfo[] info;
             Assert.True(_dsu.ReadTestInfo(out info));

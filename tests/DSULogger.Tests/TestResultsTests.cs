@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using ZedGraph;
@@ -9,9 +11,9 @@ namespace DSULogger.Tests
     public class TestResultsTests
     {
         [Theory]
-        [InlineData(true, 1, "SI", "Control (secs)", "Red")]
-        [InlineData(false, 2, "Metric", "Control (mm)", "Blue")]
-        public void DisplayTestResultsFillsListsAndGraph(bool marshall, int frame, string units, string controlTitle, string colour)
+        [InlineData(true, 1, "SI", "Control (secs)", "Red", "en-GB")]
+        [InlineData(false, 2, "Metric", "Control (mm)", "Blue", "fr-FR")]     // a decimal-comma PC
+        public void DisplayTestResultsFillsListsAndGraph(bool marshall, int frame, string units, string controlTitle, string colour, string culture)
         {
             var lines = new List<string> { "Frame No.," + frame, "Units," + units };
             if (marshall)
@@ -23,7 +25,12 @@ namespace DSULogger.Tests
             dataset.Columns.AddRange(new[] { new ColumnHeader(), new ColumnHeader(), new ColumnHeader() });
             var results = new TestResults(0, new ZedGraphControl(), "No file loaded");
 
-            Assert.Equal(marshall, results.DisplayTestResults("\\12-01-26\\T1.CSV", lines, summary, dataset));
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+            bool isMarshall = results.DisplayTestResults("\\12-01-26\\T1.CSV", lines, summary, dataset);
+            Thread.CurrentThread.CurrentCulture = before;
+
+            Assert.Equal(marshall, isMarshall);
 
             Assert.Equal(lines.Count - 4, summary.Items.Count);
             Assert.Equal(units, summary.Items[1].SubItems[1].Text);
