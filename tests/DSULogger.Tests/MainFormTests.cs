@@ -4,6 +4,10 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+// libgdiplus is not safe for two threads at once: the form and the graphs of TestResultsTests
+// drawn side by side crash or hang the test host under Mono.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DSULogger.Tests
 {
     public class MainFormTests
