@@ -216,32 +216,32 @@ namespace DSULogger
 
                 switch (nextChar)
                 {
-                    case 0xFF:          // Telnet command next
+                    case (Int32)Verbs.IAC:          // Telnet command next
                         Int32 telnetCmd = _tcpSocket.GetStream().ReadByte();
                         switch (telnetCmd)
                         {
-                            case 0xFF:          // Escaped
+                            case (Int32)Verbs.IAC:          // Escaped
                                 rxString.Append((Char)telnetCmd);
                             break;
 
-                            // Option negotiation is answered by agreeing only to option 3 and
-                            // refusing every other option: WILL/DO for option 3, and WONT/DONT for
+                            // Option negotiation is answered by agreeing only to SGA and
+                            // refusing every other option: WILL/DO for SGA, and WONT/DONT for
                             // the rest.
-                            case 251:           // Option negotiation
-                            case 252:
-                            case 253:
-                            case 254:
+                            case (Int32)Verbs.WILL:           // Option negotiation
+                            case (Int32)Verbs.WONT:
+                            case (Int32)Verbs.DO:
+                            case (Int32)Verbs.DONT:
                                 Int32 opt = _tcpSocket.GetStream().ReadByte();
                                 if (opt != -1)
                                 {
-                                    _tcpSocket.GetStream().WriteByte(0xFF);
-                                    if (opt == 3)
+                                    _tcpSocket.GetStream().WriteByte((byte)Verbs.IAC);
+                                    if (opt == (Int32)Options.SGA)
                                     {
-                                        _tcpSocket.GetStream().WriteByte((byte)((telnetCmd == 253) ? 251 : 253));
+                                        _tcpSocket.GetStream().WriteByte((byte)((telnetCmd == (Int32)Verbs.DO) ? Verbs.WILL : Verbs.DO));
                                     }
                                     else
                                     {
-                                        _tcpSocket.GetStream().WriteByte((byte)((telnetCmd == 253) ? 252 : 254));
+                                        _tcpSocket.GetStream().WriteByte((byte)((telnetCmd == (Int32)Verbs.DO) ? Verbs.WONT : Verbs.DONT));
                                     }
                                     _tcpSocket.GetStream().WriteByte((byte)opt);
                                 }
