@@ -243,12 +243,12 @@ namespace DSULogger
             Single[] scaling = null;
             // Too few tokens still returns true with sensorScaling null, so callers must check for
             // null as well.
-            if (isOk && tokens.Length >= 4)
+            if (isOk && tokens.Length >= DSU.NUM_SENSORS)
             {
-                scaling = new Single[4];
+                scaling = new Single[DSU.NUM_SENSORS];
                 try
                 {
-                    for (Int32 i = 0; i < 4; i++)
+                    for (Int32 i = 0; i < DSU.NUM_SENSORS; i++)
                     {
                         scaling[i] = Convert.ToSingle(tokens[i], CultureInfo.InvariantCulture);
                     }

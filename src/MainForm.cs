@@ -72,19 +72,19 @@ namespace DSULogger
                 // Initialsie fields
                 _cmdIfc = new DSUCommand();
                 _currentUnits = new Units(Units.Setting.SI);
-                _adcReadings = new short[4];
-                _sensorScaling = new float[4];
-                _sensorValues = new float[4];
-                _results = new TestResults[3];              // Name status - frame1, frame2, historical
-                _sensorLabels = new Label[4];
+                _adcReadings = new short[DSU.NUM_SENSORS];
+                _sensorScaling = new float[DSU.NUM_SENSORS];
+                _sensorValues = new float[DSU.NUM_SENSORS];
+                _results = new TestResults[RESULTS_GRAPHS];              // Name status - frame1, frame2, historical
+                _sensorLabels = new Label[DSU.NUM_SENSORS];
                 _nvSettings = new NVSettings("Settings");
-                _frameControls = new FrameControls[2];
-                _frameStatus = new DSU.FrameStatus[2];
-                _frameSamples = new FrameSamples[2];
-                _frameSamples[0].ADCSamples = new short[502];
-                _frameSamples[1].ADCSamples = new short[502];
-                _frameSamples[0].Samples = new float[502];
-                _frameSamples[1].Samples = new float[502];
+                _frameControls = new FrameControls[DSU.NUM_FRAMES];
+                _frameStatus = new DSU.FrameStatus[DSU.NUM_FRAMES];
+                _frameSamples = new FrameSamples[DSU.NUM_FRAMES];
+                _frameSamples[FRAME_1].ADCSamples = new short[502];
+                _frameSamples[FRAME_2].ADCSamples = new short[502];
+                _frameSamples[FRAME_1].Samples = new float[502];
+                _frameSamples[FRAME_2].Samples = new float[502];
                 LoadSettings();
             }
             else
@@ -114,10 +114,10 @@ namespace DSULogger
         public void InitialiseForm()
         {
             // Initialise results graphs
-            _results[0] = new TestResults(FRAME_1, zedGraphFrame1, "Frame 1");
-            _results[1] = new TestResults(FRAME_2, zedGraphFrame2, "Frame 2");
+            _results[FRAME_1] = new TestResults(FRAME_1, zedGraphFrame1, "Frame 1");
+            _results[FRAME_2] = new TestResults(FRAME_2, zedGraphFrame2, "Frame 2");
             // The historical results view is created with the frame 1 index.
-            _results[2] = new TestResults(FRAME_1, zedGraphHistory, "No file loaded");
+            _results[RESULTS_HISTORICAL] = new TestResults(FRAME_1, zedGraphHistory, "No file loaded");
 
             // Initialise sensor text boxes
             _sensorLabels[0] = labelCh1;
@@ -126,15 +126,15 @@ namespace DSULogger
             _sensorLabels[3] = labelCh4;
 
             // Collect references to things we update for frame 1 & 2
-            _frameControls[0].StartButton = btnStartTest1;
-            _frameControls[0].LblStatus = lblFrameStatus1;
-            _frameControls[0].LblNumSamples = lblFrameSamples1;
-            _frameControls[0].CbxLoadVsTime = cbxLoadAgainstTime1;
+            _frameControls[FRAME_1].StartButton = btnStartTest1;
+            _frameControls[FRAME_1].LblStatus = lblFrameStatus1;
+            _frameControls[FRAME_1].LblNumSamples = lblFrameSamples1;
+            _frameControls[FRAME_1].CbxLoadVsTime = cbxLoadAgainstTime1;
 
-            _frameControls[1].StartButton = btnStartTest2;
-            _frameControls[1].LblStatus = lblFrameStatus2;
-            _frameControls[1].LblNumSamples = lblFrameSamples2;
-            _frameControls[1].CbxLoadVsTime = cbxLoadAgainstTime2;
+            _frameControls[FRAME_2].StartButton = btnStartTest2;
+            _frameControls[FRAME_2].LblStatus = lblFrameStatus2;
+            _frameControls[FRAME_2].LblNumSamples = lblFrameSamples2;
+            _frameControls[FRAME_2].CbxLoadVsTime = cbxLoadAgainstTime2;
             InitialiseCommsControls();
             _infoWindow = new InfoForm();
         }
@@ -167,7 +167,7 @@ namespace DSULogger
         private void InitialiseFrameGraphs(DSU.TestInfo[] testInfo)
         {
             string longTestDesc;
-            for(int x = 0; x < 2; ++ x)
+            for(int x = 0; x < DSU.NUM_FRAMES; ++ x)
             {
                 // Frame, type and standard enum values are used directly as indexes into the
                 // description tables, so they must stay within those arrays.
@@ -266,7 +266,7 @@ namespace DSULogger
             // untouched.
             if (!isExit)
             {
-                for (int x = 0; x < 2; ++x)
+                for (int x = 0; x < DSU.NUM_FRAMES; ++x)
                 {
                     UpdateStartBtnState(_frameControls[x].StartButton, false, false);
                     _frameControls[x].CbxLoadVsTime.Checked = false;
@@ -314,12 +314,12 @@ namespace DSULogger
 
         private void ReadFrameStatus(bool initialUpdate)
         {
-            DSU.FrameStatus[] newStatus = new DSU.FrameStatus[2];
-            newStatus[0] = new DSU.FrameStatus();
-            newStatus[1] = new DSU.FrameStatus();
+            DSU.FrameStatus[] newStatus = new DSU.FrameStatus[DSU.NUM_FRAMES];
+            newStatus[FRAME_1] = new DSU.FrameStatus();
+            newStatus[FRAME_2] = new DSU.FrameStatus();
             if (_cmdIfc.ReadStatus(ref newStatus, ref _adcReadings))
             {
-                for (int i = 0; i < 4; ++i)
+                for (int i = 0; i < DSU.NUM_SENSORS; ++i)
                 {
                     // Even channels are loads and odd channels are displacements, matching the
                     // label order Load 1, Displacement 1, Load 2, Displacement 2.
@@ -346,7 +346,7 @@ namespace DSULogger
         private void UpdateFrameStatus(DSU.FrameStatus[] newStatus, bool initialUpdate)
         {
             bool refreshFileList = false;
-            for (int x = 0; x < 2; ++x)
+            for (int x = 0; x < DSU.NUM_FRAMES; ++x)
             {
                 bool isTestDefined = (_testInfo[x].Type != DSU.TestType.UNASSIGNED);
                 if (isTestDefined || initialUpdate)
@@ -402,8 +402,8 @@ namespace DSULogger
                     TestResults.Sample newSample = new TestResults.Sample();
                     // Sensor channels are ordered load 1, displacement 1, load 2, displacement 2,
                     // so frame 1 uses scales 0 and 1 and frame 2 uses scales 2 and 3.
-                    float loadScale = (frame == 0) ? _sensorScaling[0] : _sensorScaling[2];
-                    float displaceScale = (frame == 0) ? _sensorScaling[1] : _sensorScaling[3];
+                    float loadScale = (frame == FRAME_1) ? _sensorScaling[(int)DSU.Sensor.LOAD_1] : _sensorScaling[(int)DSU.Sensor.LOAD_2];
+                    float displaceScale = (frame == FRAME_1) ? _sensorScaling[(int)DSU.Sensor.POSN_1] : _sensorScaling[(int)DSU.Sensor.POSN_2];
                     // ADCSamples is read as interleaved pairs: even index is displacement, odd
                     // index is load. Stepping by 2 keeps the pairing, so an odd sampleCount would
                     // read one element past the last returned value.
@@ -740,19 +740,19 @@ namespace DSULogger
         private void cbxLoadAgainstTime1_CheckedChanged(object sender, EventArgs e)
         {
             
-            _results[0].SetDisplayMode(cbxLoadAgainstTime1.Checked ?  TestResults.DisplayMode.LoadOverTime : TestResults.DisplayMode.LoadVsDisplacement);
+            _results[FRAME_1].SetDisplayMode(cbxLoadAgainstTime1.Checked ?  TestResults.DisplayMode.LoadOverTime : TestResults.DisplayMode.LoadVsDisplacement);
         }
 
         private void cbxLoadAgainstTime2_CheckedChanged(object sender, EventArgs e)
         {
-            _results[1].SetDisplayMode(cbxLoadAgainstTime2.Checked ?  TestResults.DisplayMode.LoadOverTime : TestResults.DisplayMode.LoadVsDisplacement);
+            _results[FRAME_2].SetDisplayMode(cbxLoadAgainstTime2.Checked ?  TestResults.DisplayMode.LoadOverTime : TestResults.DisplayMode.LoadVsDisplacement);
         }
 
         private void cbxLoadAgainstTimeResults_CheckedChanged(object sender, EventArgs e)
         {
             if(!_isChangingTestResults)
             {
-                _results[2].SetDisplayMode(cbxLoadAgainstTimeResults.Checked ? TestResults.DisplayMode.LoadOverTime : TestResults.DisplayMode.LoadVsDisplacement);
+                _results[RESULTS_HISTORICAL].SetDisplayMode(cbxLoadAgainstTimeResults.Checked ? TestResults.DisplayMode.LoadOverTime : TestResults.DisplayMode.LoadVsDisplacement);
             }
         }
 
