@@ -14,7 +14,7 @@ namespace DSULogger
     /// </summary>
     public class TestResults
     {
-        public enum DisplayMode { Displacement, Time, LoadVsDisplacement = Displacement, LoadOverTime = Time }
+        public enum DisplayMode { LoadVsDisplacement, LoadOverTime }
 
         public ZedGraphControl Graph;
         public GraphPane _chart;
@@ -87,9 +87,9 @@ namespace DSULogger
         {
             _units.Select(Units);
 
-            // Time mode is chosen only for a Marshall test shown on separate graphs; every other
+            // LoadOverTime is chosen only for a Marshall test shown on separate graphs; every other
             // combination plots load against displacement.
-            _displayMode = (isMarshall && isSeparateGraphs)? DisplayMode.Time : DisplayMode.Displacement;            
+            _displayMode = (isMarshall && isSeparateGraphs)? DisplayMode.LoadOverTime : DisplayMode.LoadVsDisplacement;            
             _isMarshallTest = isMarshall;
             _chart.Title.Text = title;
             _chart.YAxis.Title.Text = _units.LoadLegend(true);            
@@ -112,12 +112,12 @@ namespace DSULogger
         }
 
         /// <summary>
-        /// In Time mode, samples are plotted at 0.1 s intervals by arrival order. For example, the
-        /// 25th sample (index 24) plots at 2.4 s.
+        /// In LoadOverTime mode, samples are plotted at 0.1 s intervals by arrival order. For example,
+        /// the 25th sample (index 24) plots at 2.4 s.
         /// </summary>
         public void AddSample(Sample point)
         {
-            if (_displayMode == DisplayMode.Time)
+            if (_displayMode == DisplayMode.LoadOverTime)
             {
                 _loadLine.AddPoint(_sampleCount * 0.1, point.Load);
                 _displacementLine.AddPoint(_sampleCount * 0.1, point.Displacement);                
@@ -139,7 +139,7 @@ namespace DSULogger
         /// </summary>
         public void AddSample(Sample point, int index)
         {
-            if (_displayMode == DisplayMode.Time)
+            if (_displayMode == DisplayMode.LoadOverTime)
             {
                 _loadLine.AddPoint(index * 0.1, point.Load);
                 _displacementLine.AddPoint(index * 0.1, point.Displacement);
@@ -281,7 +281,7 @@ namespace DSULogger
 
         private void ConfigureY2Axis(DisplayMode mode)
         {
-            if (mode == DisplayMode.Time)
+            if (mode == DisplayMode.LoadOverTime)
             {
                 _chart.XAxis.Title.Text = "Time (s)";      
                 _chart.Y2Axis.Title.Text = _units.DisplacementLegend(true);
