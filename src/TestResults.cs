@@ -83,9 +83,9 @@ namespace DSULogger
             _sampleCount = 0;
         }
 
-        public void SetTestDetails(string title, Units.Setting Units, bool isMarshall, bool isSeparateGraphs)
+        public void SetTestDetails(string title, Units.Setting units, bool isMarshall, bool isSeparateGraphs)
         {
-            _units.Select(Units);
+            _units.Select(units);
 
             // LoadOverTime is chosen only for a Marshall test shown on separate graphs; every other
             // combination plots load against displacement.
@@ -101,9 +101,9 @@ namespace DSULogger
             ClearSamples(true);
         }        
 
-        public void ClearSamples(bool isClearChache)
+        public void ClearSamples(bool isClearCache)
         {
-            if (isClearChache)
+            if (isClearCache)
                 _sampleCount = 0;
 
             _loadLine.Clear();
@@ -369,9 +369,9 @@ namespace DSULogger
             public float Load;               // kN (convert to user's units when display)
             public float Displacement;       // mm
 
-            public Sample( float initload, float initDisplacement)
+            public Sample( float initLoad, float initDisplacement)
             {
-                Load = initload;
+                Load = initLoad;
                 Displacement = initDisplacement;
             } 
         }
