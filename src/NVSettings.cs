@@ -73,7 +73,7 @@ namespace DSULogger
             bool bRetValue = false;
             float fTmp = 0.0f;
             
-            bRetValue = ReadSingle(strSubKey, out fTmp, (float)defValue);
+            bRetValue = ReadSingle(strSubKey, out fTmp, defValue);
 
             if (bRetValue)
                 value = (int)fTmp;
@@ -91,7 +91,7 @@ namespace DSULogger
             bool bRetValue = false;
             float fTmp = 0.0f;
             
-            bRetValue = ReadSingle(strSubKey, out fTmp, (float)defValue);
+            bRetValue = ReadSingle(strSubKey, out fTmp, defValue);
 
             if (bRetValue)
                 value = (uint)fTmp;
@@ -143,12 +143,12 @@ namespace DSULogger
         /// </summary>
         public bool WriteInt(string strSubKey, int value)       
         {
-            return WriteSingle(strSubKey, (float)value);       
+            return WriteSingle(strSubKey, value);       
         }
 
         public bool WriteUInt(string strSubKey, uint value)     
         {
-            return WriteSingle(strSubKey, (float)value);        
+            return WriteSingle(strSubKey, value);        
         }
 
         /// <summary>
